@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CEnemyBody : MonoBehaviour
+{
+    public CEnemy mpEnemy;
+    public GameObject mpEnemyObj;
+}

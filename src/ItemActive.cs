@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ItemActive
+{
+    public bool mBooster;
+    public bool mShield;
+}

@@ -1285,4 +1285,10 @@ public class CInGame : MonoBehaviour
     float tHeight;
     int temp;
     int mtemp_CurrentStage;
+
+    public enum COLLIDER_LAYER
+    {
+        Circle = 9,
+        Item = 18
+    }
 }

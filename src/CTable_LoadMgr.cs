@@ -53,4 +53,18 @@ public class CTable_LoadMgr
 
 	// Token: 0x0400005C RID: 92
 	public Dictionary<int, Dictionary<string, object>> mpEffectDic;
+
+	public enum E_Type
+	{
+		Move = 2,
+		Jump = 3,
+		MoveJump = 4,
+		Ufo = 5
+	}
+
+	public enum E_Language
+	{
+		EN,
+		KOR
+	}
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CGameTitle : MonoBehaviour
+{
+	#region Public Function
+	public void CloseTrigger()
+	{
+		gameObject.SetActive(false);
+	}
+	#endregion Public Function
+}

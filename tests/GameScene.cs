@@ -27,6 +27,7 @@ public static class GameScene
 		}
 		Player.Start();
 		Player.Wait(4);
+		Assert.Empty(Host.Errors);
 		return InGame;
 	}
 
@@ -57,6 +58,7 @@ public static class GameScene
 		{
 			Console.SetOut(console);
 		}
+		Assert.Empty(Host.Errors);
 		return output.ToString();
 	}
 }

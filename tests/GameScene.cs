@@ -18,9 +18,10 @@ public static class GameScene
 	}
 
 	// a launch of the app: the engine and the game's singletons start empty, the data folder stays
-	public static CInGame Launch()
+	public static CInGame Launch(SystemLanguage language = SystemLanguage.English)
 	{
 		Host.Reset();
+		Application.systemLanguage = language;
 		foreach (Type type in new[] { typeof(CPlayerDataMgr), typeof(CTable_LoadMgr), typeof(CPfMgr), typeof(CEffectMgr), typeof(CBgmMgr) })
 		{
 			type.GetField("mpInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -163,9 +163,11 @@ public static class Player
 				output.WriteLine(text.name + ": " + text.text.Replace("\n", " / "));
 			}
 		}
+		string buttons = string.Join(" ", Host.FindAll<Button>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name));
+		output.WriteLine("Buttons: " + buttons);
 		CPlayerSaveData save = CPlayerDataMgr.GetInst().mPlayerSaveData;
 		CInGame inGame = Host.FindAll<CInGame>()[0];
-		output.WriteLine("Score " + inGame.mScore + " | Best " + save.mBestScore + " | Stage " + save.mCurrentStage + (inGame.mIsBonusStage ? " (bonus)" : "") + " | Gold " + save.mGold + " | Gems " + save.mGem + " | Shields " + save.mItemData.mShield);
+		output.WriteLine("Score " + inGame.mScore + " | Best " + save.mBestScore + " | Stage " + save.mCurrentStage + (inGame.mIsBonusStage ? " (bonus)" : "") + " | Gold " + save.mGold + " | Gems " + save.mGem + " | Shields " + save.mItemData.mShield + " | Tower " + inGame.mpCircleListObj.transform.localEulerAngles.y.ToString("0") + "°");
 		output.WriteLine("Splash " + (Host.FindAll<CStartScene>().Any(s => s.gameObject.activeInHierarchy) ? "shown" : "gone"));
 	}
 }

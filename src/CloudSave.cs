@@ -21,6 +21,7 @@ public class CloudSave : MonoBehaviour
 	public void SaveToCloud(string tData)
 	{
 		CPlayerDataMgr.GetInst().mPlayerSaveData.mSaveDay = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+		CPlayerDataMgr.GetInst().Player_Save();
 		OpenSave((tSavedGame) =>
 		{
 			PlayGamesPlatform.Instance.SavedGame.CommitUpdate(tSavedGame, new SavedGameMetadataUpdate.Builder().Build(), Encoding.UTF8.GetBytes(tData), (tStatus, tGame) =>

@@ -138,13 +138,14 @@ public static class Player
 	}
 
 	// what a button, toggle or animation event does: the public method on the scene's object
+	// (the newest active one where blank prefabs left a spare)
 	static void Click(string target, string[] args)
 	{
 		string[] parts = target.Split('.');
 		Type type = typeof(CMainScene).Assembly.GetType(parts[0]);
 		MethodInfo method = type.GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance);
 		var found = Host.FindAll(type).Cast<Component>().ToList();
-		Component component = found.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? found[0];
+		Component component = found.LastOrDefault(c => c.gameObject.activeInHierarchy) ?? found[0];
 		ParameterInfo[] parameters = method.GetParameters();
 		object[] values = new object[parameters.Length];
 		for (int i = 0; i < parameters.Length; i++)

@@ -163,6 +163,7 @@ public class CCharacters_Select : MonoBehaviour
 			}
 		}
 		mpTab[mtemptype].Change(mtempID);
+		mCurrentTab = mtemptype;
 		mpTab[mtemptype].SetChar_info((int)CPlayerDataMgr.GetInst().mPlayerSaveData.mSelectCharNum);
 	}
 }

@@ -287,7 +287,7 @@ public class CGBox : MonoBehaviour
 
 	public void GemBox()
 	{
-		this.mType = 1;
+		this.mType = 0;
 		this.mGemTotalPercent = 0;
 		CEffectMgr.GetInst().Play(7);
 		mpMainScene.mpMainUI.mpPopup.mpGachaPopup.Type = 0;

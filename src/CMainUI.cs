@@ -30,6 +30,7 @@ public class CMainUI : MonoBehaviour
 		mpTest.mpInGame = mpInGame;
 		mpTopUI.Create();
 		mpMiddleUI.mpCharSelect.Create();
+		mpGameEndUI.Init();
 		mpGameEndUI.gameObject.SetActive(false);
 	}
 
@@ -49,6 +50,7 @@ public class CMainUI : MonoBehaviour
 		mpPopup.mpGachaPopup.mpPopup = mpPopup;
 		mpPopup.mpGachaPopup.Create();
 		mpPopup.mpGachaPopup.SetLanguage();
+		mpPopup.mpGachaPopup.Init();
 
 		mpPopup.mpShopPopup = Instantiate(tPfMgr.mpPFShopPopup, mpPopup.transform);
 		mpPopup.mpShopPopup.mpPopup = mpPopup;

@@ -50,6 +50,10 @@ public class CSnapScrolling : MonoBehaviour
 		mpCharSelect.mpValue.SetActive(!tIsGet);
 		mpCharSelect.mpChar_BuyBtn.gameObject.SetActive(!tIsGet);
 		mpCharSelect.mpSelect.SetActive(tIsGet);
+		if (tIsGet)
+		{
+			Change_info(tID);
+		}
 	}
 
 	public void Change_info(int tID)

@@ -17,6 +17,11 @@ public static class Player
 
 	public static void Main()
 	{
+		SystemLanguage language;
+		if (Enum.TryParse(Environment.GetEnvironmentVariable("PLAYER_LANGUAGE"), out language))
+		{
+			Application.systemLanguage = language;
+		}
 		Start();
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
@@ -164,7 +169,7 @@ public static class Player
 				output.WriteLine(text.name + ": " + text.text.Replace("\n", " / "));
 			}
 		}
-		string buttons = string.Join(" ", Host.FindAll<Button>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.name));
+		string buttons = string.Join(" ", Host.FindAll<Button>().Where(b => b.gameObject.activeInHierarchy).Select(b => b.interactable ? b.name : b.name + "(off)"));
 		output.WriteLine("Buttons: " + buttons);
 		CPlayerSaveData save = CPlayerDataMgr.GetInst().mPlayerSaveData;
 		CInGame inGame = Host.FindAll<CInGame>()[0];

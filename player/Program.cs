@@ -103,7 +103,10 @@ public static class Player
 				Host.Trigger(Ball().gameObject, gap);
 				break;
 			case "click":
-				Click(words[1], words.Skip(2).ToArray());
+				if (!Click(words[1], words.Skip(2).ToArray()))
+				{
+					output.WriteLine("Unknown command: " + line);
+				}
 				break;
 			case "screen":
 				PrintScreen(output);
@@ -144,12 +147,16 @@ public static class Player
 
 	// what a button, toggle or animation event does: the public method on the scene's object
 	// (the newest active one where blank prefabs left a spare)
-	static void Click(string target, string[] args)
+	static bool Click(string target, string[] args)
 	{
 		string[] parts = target.Split('.');
 		Type type = typeof(CMainScene).Assembly.GetType(parts[0]);
-		MethodInfo method = type.GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance);
-		var found = Host.FindAll(type).Cast<Component>().ToList();
+		MethodInfo method = parts.Length == 2 ? type?.GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance) : null;
+		var found = method == null ? null : Host.FindAll(type).Cast<Component>().ToList();
+		if (found == null || found.Count == 0)
+		{
+			return false;
+		}
 		Component component = found.LastOrDefault(c => c.gameObject.activeInHierarchy) ?? found[0];
 		ParameterInfo[] parameters = method.GetParameters();
 		object[] values = new object[parameters.Length];
@@ -158,6 +165,7 @@ public static class Player
 			values[i] = Convert.ChangeType(args[i], parameters[i].ParameterType, CultureInfo.InvariantCulture);
 		}
 		method.Invoke(component, values);
+		return true;
 	}
 
 	static void PrintScreen(TextWriter output)

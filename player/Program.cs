@@ -152,8 +152,12 @@ public static class Player
 		string[] parts = target.Split('.');
 		Type type = typeof(CMainScene).Assembly.GetType(parts[0]);
 		MethodInfo method = parts.Length == 2 ? type?.GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance) : null;
-		var found = method == null ? null : Host.FindAll(type).Cast<Component>().ToList();
-		if (found == null || found.Count == 0)
+		if (method == null)
+		{
+			return false;
+		}
+		var found = Host.FindAll(type).Cast<Component>().ToList();
+		if (found.Count == 0)
 		{
 			return false;
 		}

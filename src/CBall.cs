@@ -1023,7 +1023,7 @@ public class CBall : MonoBehaviour
 
     public void Booster_Event()
     {
-        if (mCurrnetBoosterTime < mBoosterTime)
+        if (mpBooster_Fx.activeSelf && mCurrnetBoosterTime < mBoosterTime)
         {
             mCurrnetBoosterTime += Time.deltaTime * _speed;
         }

@@ -100,7 +100,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void TheBoosterItemDrillsThroughTheRings()
+	public void TheBoosterItemDrillsThroughTheRingsUntilItsTimeRunsOut()
 	{
 		GameScene.StartNew();
 		GameScene.Save.mpHelp.mStage = 1;
@@ -117,6 +117,14 @@ public class PlayTests
 		CCircle next = Current;
 		GameScene.Do("hit disable", "wait 0.1");
 		Assert.False(next.mIsActive);
+		Assert.True(inGame.mpBall.gameObject.activeSelf);
+
+		GameScene.Do("wait 1.5");
+		Assert.False(inGame.mpBall.mpBooster_Fx.activeSelf);
+		CCircle deadly = Current;
+		GameScene.Do("hit disable", "wait 0.1");
+		Assert.True(deadly.mIsActive);
+		Assert.Equal(CBall.STATE.JUMP, inGame.mpBall.GetSTATE());
 		Assert.True(inGame.mpBall.gameObject.activeSelf);
 	}
 }

@@ -69,6 +69,7 @@ public class CGameEndUI : MonoBehaviour
 			tSave.mpHelp.mCount = 0;
 		}
 		tSave.mpHelp.mCount++;
+		tSave.mpClearInfo.mIsClearData = false;
 
 		CPlayerDataMgr.GetInst().Player_Save();
 		ReTryBtnOn();

@@ -118,7 +118,7 @@ public class RunEndTests
 	}
 
 	[Fact]
-	public void TheEventStageLeadsToTheBonusStageAndBackToPlay()
+	public void TheEventStageLeadsToTheBonusStageAndBackToPlayWithANewRun()
 	{
 		GameScene.StartNew();
 		GameScene.Save.mCurrentStage = GameScene.Save.mMaxStage = 10;
@@ -135,8 +135,16 @@ public class RunEndTests
 		GameScene.Do("hit disable", "wait 0.2");
 		Assert.True(EndUI.mpContinue.gameObject.activeSelf);
 		GameScene.Do("click CGameEndUI.OnClickbtn_Continue");
-		BreakRings(27);
+		BreakRings(1);
 		long gold = GameScene.Save.mGold;
+		int runGold = (int)inGame.mGold_Score;
+		Assert.True(runGold > 0);
+		GameScene.Do("hit disable", "wait 0.2");
+		Assert.Equal(gold + runGold, GameScene.Save.mGold);
+		GameScene.Do("click CGameEndUI.OnClickbtn_ReTry", "wait 0.1");
+		Assert.True(inGame.mIsBonusStage);
+		BreakRings(29);
+		gold = GameScene.Save.mGold;
 		GameScene.Do("hit disable", "wait 0.6");
 		Assert.True(EndUI.mpBonusClear.activeSelf);
 		Assert.True(EndUI.mpBonusNextbtn.gameObject.activeSelf);
@@ -147,5 +155,7 @@ public class RunEndTests
 		GameScene.Do("click CGameEndUI.OnClickbtn_Next", "wait 0.1");
 		Assert.False(inGame.mIsBonusStage);
 		Assert.Contains("mpCurrentStage: 11\n", GameScene.Do("screen"));
+		Assert.Equal(0, inGame.mScore);
+		Assert.Equal(0, inGame.mGold_Score);
 	}
 }

@@ -86,4 +86,13 @@ public class CSnapScrolling : MonoBehaviour
 		}
 	}
 	#endregion Public Function
+
+	void Update()
+	{
+		if (mTempSelectNum != instPans[selectedPanID].mID)
+		{
+			Change(instPans[selectedPanID].mID);
+			SetChar_info(instPans[selectedPanID].mID);
+		}
+	}
 }

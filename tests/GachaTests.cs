@@ -135,7 +135,11 @@ public class GachaTests
 		Assert.Equal(Color.white, dragon.color);
 		Assert.Equal(7, GameScene.Save.mSelectCharNum);
 		GameScene.Save.mGold = 2000;
-		Assert.Contains("Gold 0 |", GameScene.Do("click CCharacters_Select.OnClickbtn_Tab 1", "click CSnapScrolling.OnClickbtn_Pan 3", "click CCharacters_Select.OnClickbtn_Char_Buy", "screen"));
+		printed = GameScene.Do("click CCharacters_Select.OnClickbtn_Tab 1", "wait 0.1", "screen");
+		Assert.Contains("mpChar_Name: Panda\nmpChar_Value: 2,000\n", printed);
+		Assert.DoesNotContain("mpLevel", printed);
+		Assert.Contains(" mpChar_BuyBtn", printed);
+		Assert.Contains("Gold 0 |", GameScene.Do("click CCharacters_Select.OnClickbtn_Char_Buy", "screen"));
 
 		GameScene.Do("click GachaSelectPopup.Open");
 		for (int i = 0; i < 50 && !GameScene.MainUI.mpBottom.mpCharNotice.activeSelf; i++)

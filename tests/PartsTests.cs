@@ -119,7 +119,7 @@ public class PartsTests
 
 		GameScene.Launch();
 		test = GameScene.MainUI.mpTest;
-		test.mpLevel.text = "1";
+		test.mpLevel.text = "5";
 		test.mpStage.text = "1";
 		test.OnClickbtn_StageChange();
 		Assert.Equal(2, GameScene.Save.mCurrentStage);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -20,6 +21,21 @@ public class StartTests
 		CPlayerDataMgr.GetInst().Player_Save();
 		GameScene.Launch();
 		Assert.Contains("Gold 1234 |", GameScene.Do("screen"));
+	}
+
+	[Fact]
+	public void AStartLaysOutTheSavedStageFromItsLevelTable()
+	{
+		GameScene.StartNew();
+		foreach (int stage in new[] { 100, 101, 501 })
+		{
+			GameScene.Save.mCurrentStage = GameScene.Save.mMaxStage = stage;
+			CPlayerDataMgr.GetInst().Player_Save();
+			CInGame inGame = GameScene.Launch();
+			Assert.Equal(stage < 501 ? (stage - 1) / 100 : 100, inGame.mLevel);
+			Assert.Equal(30, inGame.mpCircleList.Count(c => c.mIsActive));
+			Assert.Contains("mpCurrentStage: " + stage + "\n", GameScene.Do("screen"));
+		}
 	}
 
 	[Fact]

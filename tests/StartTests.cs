@@ -27,12 +27,12 @@ public class StartTests
 	public void AStartLaysOutTheSavedStageFromItsLevelTable()
 	{
 		GameScene.StartNew();
-		foreach (int stage in new[] { 100, 101, 501 })
+		foreach ((int stage, int level) in new[] { (100, 0), (101, 1), (501, 100) })
 		{
 			GameScene.Save.mCurrentStage = GameScene.Save.mMaxStage = stage;
 			CPlayerDataMgr.GetInst().Player_Save();
 			CInGame inGame = GameScene.Launch();
-			Assert.Equal(stage < 501 ? (stage - 1) / 100 : 100, inGame.mLevel);
+			Assert.Equal(level, inGame.mLevel);
 			Assert.Equal(30, inGame.mpCircleList.Count(c => c.mIsActive));
 			Assert.Contains("mpCurrentStage: " + stage + "\n", GameScene.Do("screen"));
 		}

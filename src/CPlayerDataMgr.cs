@@ -57,7 +57,7 @@ public class CPlayerDataMgr
 			if (((object)this.mPlayerSaveData.mHero.Split(new char[]
 			{
 				','
-			})[0]).Equals(1))
+			})[0]).Equals("1"))
 			{
 				this.HeroError();
 			}

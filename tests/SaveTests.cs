@@ -34,6 +34,12 @@ public class SaveTests
 		PlayerPrefs.SetString("save", JsonUtility.ToJson(GameScene.Save));
 		GameScene.Launch();
 		Assert.Contains("mpCoin: 99", GameScene.Do("screen"));
+
+		GameScene.Save.mHero = "1,5";
+		PlayerPrefs.SetString("save", JsonUtility.ToJson(GameScene.Save));
+		GameScene.Launch();
+		Assert.Equal("1-0,5-0", GameScene.Save.mHero);
+		Assert.True(CPlayerDataMgr.GetInst().FindHero(5));
 	}
 
 	[Fact]

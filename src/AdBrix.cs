@@ -25,7 +25,7 @@ public class AdBrix : MonoBehaviour {
 		AdBrixRmAOS.AdBrixRm.SetCallbackHandler("AdBrix");
 	}
 
-	void OnDisable()
+	void OnDestroy()
 	{
 		AdBrixRmAOS.AdBrixRm.didReceiveDeeplink -= new AdBrixRmAOS.AdBrixRm.DeeplinkDelegate(HandleDidReceiveDeeplink);
 	}

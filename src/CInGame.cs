@@ -788,7 +788,7 @@ public class CInGame : MonoBehaviour
     public void BonusRenderLoad()
     {
         float tempYpos = 0f;
-        int mtemp_BonusStage = Random.Range(1, mBonusMapData2.Count);
+        int mtemp_BonusStage = Random.Range(1, mBonusMapData2.Count + 1);
 
 
         for (int j = 0; j < mBonusMapData2[mtemp_BonusStage].Count; j++)
@@ -1224,6 +1224,7 @@ public class CInGame : MonoBehaviour
         if (CPlayerDataMgr.GetInst().mPlayerSaveData.mBestScore < mScore)
         {
             CPlayerDataMgr.GetInst().mPlayerSaveData.mBestScore = mScore;
+            CPlayerDataMgr.GetInst().mPlayerSaveData.mBestCombo = Mathf.Max(CPlayerDataMgr.GetInst().mPlayerSaveData.mBestCombo, mBestCombo);
             mpMainUI.mpTopUI.SetBest();
 
             ReportScore(mScore);

@@ -94,5 +94,6 @@ public class CMainUI : MonoBehaviour
 		Texture2D tScreen = ScreenCapture.CaptureScreenshotAsTexture();
 		tButton.SetActive(true);
 		new NativeShare().AddFile(tScreen).Share();
+		Destroy(tScreen);
 	}
 }

@@ -68,6 +68,7 @@ public class CTest : MonoBehaviour
             {
                 mpInGame.mLevel = int.Parse(mpLevel.text);
                 CPlayerDataMgr.GetInst().mPlayerSaveData.mCurrentStage = int.Parse(mpStage.text);
+                StageInfoLoad();
                 Set_Togg();
             }
         }else
@@ -76,6 +77,7 @@ public class CTest : MonoBehaviour
             {
                 mpInGame.mLevel = int.Parse(mpLevel.text);
                 CPlayerDataMgr.GetInst().mPlayerSaveData.mCurrentStage = int.Parse(mpStage.text);
+                StageInfoLoad();
                 Set_Togg();
             }
         }

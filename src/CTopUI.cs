@@ -218,10 +218,10 @@ public class CTopUI : MonoBehaviour {
 				
 			});
 
-		} 
-
-		// Default loading.
-		GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI();
+		} else {
+			// Default loading.
+			GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI();
+		}
 	}
 	public void BonusStageUI(){
 		if (mpMainUI.mpInGame.mIsBonusStage) {

@@ -1221,14 +1221,10 @@ public class CInGame : MonoBehaviour
 
     public bool SetBestScore()
     {
-        if (CPlayerDataMgr.GetInst().mPlayerSaveData.mBestCombo < mBestCombo)
-        {
-            CPlayerDataMgr.GetInst().mPlayerSaveData.mBestCombo = mBestCombo;
-            mpMainUI.mpTopUI.SetBest();
-        }
         if (CPlayerDataMgr.GetInst().mPlayerSaveData.mBestScore < mScore)
         {
             CPlayerDataMgr.GetInst().mPlayerSaveData.mBestScore = mScore;
+            CPlayerDataMgr.GetInst().mPlayerSaveData.mBestCombo = Mathf.Max(CPlayerDataMgr.GetInst().mPlayerSaveData.mBestCombo, mBestCombo);
             mpMainUI.mpTopUI.SetBest();
 
             ReportScore(mScore);
@@ -1236,6 +1232,11 @@ public class CInGame : MonoBehaviour
         }
         else
         {
+            if (CPlayerDataMgr.GetInst().mPlayerSaveData.mBestCombo < mBestCombo)
+            {
+                CPlayerDataMgr.GetInst().mPlayerSaveData.mBestCombo = mBestCombo;
+                mpMainUI.mpTopUI.SetBest();
+            }
             return false;
         }
 

@@ -138,6 +138,7 @@ namespace UnityEngine
 		public static float Abs(float f) => MathF.Abs(f);
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
+		public static int Max(int a, int b) => a > b ? a : b;
 	}
 
 	public static class Random
